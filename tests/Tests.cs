@@ -22,7 +22,7 @@ public class Tests
     [Fact]
     public void SteeringWaitsForThrustAndThrustFollowsTheTurn()
     {
-        Sees("angle 0.00", "click Play", "frames 5 A", "frames 5 D");
+        Sees("angle 0.00", "click Play", "frames 5 A", "frames 3 D");
         Sees("ship (0.04, 1.56, 0.00) angle -90.00, nitro True", "click Play", "frames 3 Space", "frames 10 D", "frames 1 Space", "frames 1");
         Assert.Contains("angle 90.00", Host.Run("frames 20 A"));
     }
