@@ -23,7 +23,7 @@ public class Buttons : MonoBehaviour
     {
         Time.timeScale = 0;
         ColorBlock colorBlock = p.colors;
-        colorBlock.pressedColor = Color.HSVToRGB(99 ,241 ,193);
+        colorBlock.pressedColor = Color.HSVToRGB(99 / 255f, 241 / 255f, 193 / 255f);
         p.colors = colorBlock;
     }
 

@@ -34,11 +34,11 @@ public class SpaceShip : MonoBehaviour
 
     void InputControll()
     {
+        nitro.SetActive(Input.GetKey(KeyCode.Space));
         if (Input.GetKey(KeyCode.Space))
         {
             // The push is along the ship's own up axis, so it follows the current rotation.
             RB.AddRelativeForce(Vector3.up * force);
-            nitro.SetActive(true);
             start = true;
         }
     }

@@ -23,14 +23,14 @@ public class Tests
     public void SteeringWaitsForThrustAndThrustFollowsTheTurn()
     {
         Sees("angle 0.00", "click Play", "frames 5 A", "frames 3 D");
-        Sees("ship (0.04, 1.56, 0.00) angle -90.00, nitro True", "click Play", "frames 3 Space", "frames 10 D", "frames 1 Space", "frames 1");
+        Sees("ship (0.04, 1.56, 0.00) angle -90.00, nitro False", "click Play", "frames 3 Space", "frames 10 D", "frames 1 Space", "frames 1");
         Assert.Contains("angle 90.00", Host.Run("frames 20 A"));
     }
 
     [Fact]
     public void CameraKeepsItsOffset()
     {
-        Sees("camera (0.00, 0.24, -10.00)", "click Play", "frames 4 Space");
+        Sees("nitro True, camera (0.00, 0.24, -10.00)", "click Play", "frames 4 Space");
     }
 
     [Fact]
@@ -65,7 +65,7 @@ public class Tests
     public void PauseButtonFreezesAndColours()
     {
         Sees("time 0, ", "click Play", "click Pause");
-        Assert.Contains("Pause " + Color.HSVToRGB(99, 241, 193), Host.Run(""));
+        Assert.Contains("Pause RGB(0.04155326, 0.7568628, 0.2771846)", Host.Run(""));
     }
 
     [Fact]
